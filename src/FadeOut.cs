@@ -1,0 +1,115 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class FadeOut : MonoBehaviour
+{
+    SpriteRenderer thisRenderer;
+    public bool fadeOut;
+    bool fadeIn;
+    bool scaleIn;
+    Vector3 startPosition;
+    Vector3 targetPosition;
+    public GameObject cutMark;
+
+    void Awake()
+    {
+        thisRenderer = GetComponent<SpriteRenderer>();
+        targetPosition = new Vector3(2.0f, 2.0f, 1.0f);
+    }
+
+    void OnEnable()
+    {
+        if (gameObject.name == "lotion")
+        {
+            fadeIn = true;
+        }
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        if (fadeOut)
+        {
+            fadeIn = false;
+            Color tempColor = thisRenderer.color;
+            tempColor.a -= 0.01f;
+            if (tempColor.a > 0.0f)
+            {
+                thisRenderer.color = tempColor;
+                if (transform.childCount > 0)
+                {
+                     transform.GetChild(0).GetComponent<SpriteRenderer>().color = tempColor;
+                }
+            }
+            else
+            {
+                fadeOut = false;
+                if (transform.childCount <= 0)
+                {
+                    StartCoroutine(ScaleInOut("plus"));
+                }
+               
+            }
+
+        }
+
+        if (fadeIn)
+        {
+
+            Color tempColor = thisRenderer.color;
+            tempColor.a += 0.01f;
+            if (tempColor.a < 1.0f)
+            {
+                thisRenderer.color = tempColor;
+            }
+            else
+            {
+                fadeIn = false;
+            }
+
+        }
+    }
+
+    IEnumerator ScaleInOut(string scaleInOut)
+    {
+        float t = 0.0f;
+        if (scaleInOut == "plus")
+        {
+            cutMark.transform.localScale = startPosition;
+            while (!V3Equal(cutMark.transform.localScale, targetPosition))
+            {
+                t += (-Mathf.Abs(0.5f - t) + 0.5f + 0.05f) * Time.unscaledDeltaTime * 6f;
+                cutMark.transform.localScale = Vector3.Lerp(cutMark.transform.localScale, targetPosition, t);
+                yield return 0;
+            }
+            cutMark.GetComponent<BoxCollider2D>().enabled = true;
+
+
+        }
+
+        else if (scaleInOut == "minus")
+        {
+            cutMark.transform.localScale = targetPosition;
+            while (!V3Equal(cutMark.transform.localScale, startPosition))
+            {
+                t += (-Mathf.Abs(0.5f - t) + 0.5f + 0.05f) * Time.unscaledDeltaTime * 6f;
+                cutMark.transform.localScale = Vector3.Lerp(cutMark.transform.localScale, startPosition, t);
+                yield return 0;
+            }
+
+
+
+
+        }
+
+
+
+    }
+
+    public bool V3Equal(Vector3 a, Vector3 b)
+    {
+        return Vector3.SqrMagnitude(a - b) < 0.001f;
+    }
+
+}
