@@ -186,7 +186,7 @@ public class DefaultTexture : MonoBehaviour
         int countColorArea = PercScript.countColorArea;
         if (col != prev)
         {
-            if (DrawingController.instance.currentSelectedTool == DrawingController.Tool.Crayon || UIController.instance.currentTaskType == TaskType.Brush)
+            if (DrawingController.instance.currentSelectedTool == DrawingController.Tool.Soap || UIController.instance.currentTaskType == TaskType.Brush)
             {
                 if (col.a != Color.clear.a)
                     countColorArea++;

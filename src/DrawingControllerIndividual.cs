@@ -111,7 +111,7 @@ public class DrawingControllerIndividual : MonoBehaviour
             p2 = p1;
         }
         // Wipe and brush restore original pixels; water (below) clears them to transparent.
-        if(DrawingController.instance.currentSelectedTool == DrawingController.Tool.Wipe || UIController.instance.currentTaskType == TaskType.Brush)
+        if(DrawingController.instance.currentSelectedTool == DrawingController.Tool.Soap || UIController.instance.currentTaskType == TaskType.Brush)
         {
             if(UIController.instance.currentTaskType == TaskType.Brush && !MoveTool.instance.selectedObject.GetComponent<AudioSource>().isPlaying)
             {
@@ -246,7 +246,7 @@ public class DrawingControllerIndividual : MonoBehaviour
     {
         PercentageCalculation percentageScript = gameObject.GetComponent<PercentageCalculation>();
         int cPA = percentageScript.countColorArea;
-        if (col != prev && (DrawingController.instance.currentSelectedTool == DrawingController.Tool.Wipe || UIController.instance.currentTaskType == TaskType.Brush))
+        if (col != prev && (DrawingController.instance.currentSelectedTool == DrawingController.Tool.Soap || UIController.instance.currentTaskType == TaskType.Brush))
         {
             // Transparent original pixels are not part of the cleanable area, so they never add
             // progress.
