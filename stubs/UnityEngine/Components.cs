@@ -330,7 +330,11 @@ namespace UnityEngine
 
 	public static class Application
 	{
-		public static void Quit () { Engine.Print ("[Application.Quit] the application quits"); }
+		public static void Quit ()
+		{
+			Engine.Print ("[Application.Quit] the application quits");
+			Engine.QuitRequested = true;
+		}
 		public static void OpenURL (string url) { Engine.Print ("[Application.OpenURL] " + url); }
 	}
 

@@ -24,6 +24,7 @@ namespace UnityEngine
 		static int loading;
 
 		public static Action<string> Output = Console.WriteLine;
+		public static bool QuitRequested;
 		public static readonly List<string> Errors = new List<string> ();
 		public static string PrefsFile = Path.Combine (AppContext.BaseDirectory, "PlayerPrefs.txt");
 
@@ -39,6 +40,7 @@ namespace UnityEngine
 			destroys.Clear ();
 			contacts.Clear ();
 			Errors.Clear ();
+			QuitRequested = false;
 			loading = 0;
 			Time.Reset ();
 			Input.Reset ();
@@ -135,12 +137,15 @@ namespace UnityEngine
 			try {
 				m.Invoke (mb, argument == null ? null : new [] { argument });
 			} catch (TargetInvocationException e) {
-				Exception inner = e.InnerException;
-				string frame = inner.StackTrace == null ? "" : inner.StackTrace.Split ('\n') [0].Trim ();
-				string line = inner.GetType ().Name + ": " + inner.Message + " " + frame;
-				Errors.Add (line);
-				Print ("[Exception] " + line);
+				Report (e.InnerException);
 			}
+		}
+
+		static void Report (Exception e)
+		{
+			string line = e.GetType ().Name + ": " + e.Message + " " + (e.StackTrace ?? "").Split ('\n') [0].Trim ();
+			Errors.Add (line);
+			Print ("[Exception] " + line);
 		}
 
 		internal static Coroutine StartCoroutine (MonoBehaviour owner, IEnumerator routine)
@@ -161,9 +166,7 @@ namespace UnityEngine
 			try {
 				more = co.routine.MoveNext ();
 			} catch (Exception e) {
-				string line = e.GetType ().Name + ": " + e.Message + " " + (e.StackTrace ?? "").Split ('\n') [0].Trim ();
-				Errors.Add (line);
-				Print ("[Exception] " + line);
+				Report (e);
 				more = false;
 			}
 			if (!more) {
@@ -191,8 +194,9 @@ namespace UnityEngine
 			destroys.Add ((target, Time.timeExact + time));
 		}
 
-		// Runs one frame of 1/60 s.
-		public static void Frame ()
+		// Runs one frame of 1/60 s; the host's UI events (a button's onClick, the joystick's pointer events)
+		// are handed on before the scripts' Updates, as Unity's EventSystem does.
+		public static void Frame (Action events = null)
 		{
 			Time.Advance ();
 			foreach (MonoBehaviour mb in behaviours.ToArray ())
@@ -200,6 +204,8 @@ namespace UnityEngine
 					mb.started = true;
 					Call (mb, "Start");
 				}
+			if (events != null)
+				Run (events);
 			foreach (MonoBehaviour mb in behaviours.ToArray ())
 				if (mb.started && Runs (mb))
 					Call (mb, "Update");
@@ -220,6 +226,15 @@ namespace UnityEngine
 					Destroy (d.target);
 				}
 			Input.EndFrame ();
+		}
+
+		static void Run (Action events)
+		{
+			try {
+				events ();
+			} catch (Exception e) {
+				Report (e is TargetInvocationException ? e.InnerException : e);
+			}
 		}
 
 		static bool Runs (MonoBehaviour mb)
