@@ -157,17 +157,28 @@ public class Host
 		Engine.Print (string.Format ("sound button '{0}' | music {1} | effects {2}", ui.soundObj.sprite.name,
 			music.isPlaying ? "playing" : "stopped", effects.enabled ? "on" : "off"));
 		var shown = new List<string> ();
+		foreach (GameObject bg in ui.BG)
+			if (bg.activeSelf)
+				shown.Add (bg.name);
 		foreach (Transform t in ui.characterParent.transform)
 			shown.Add (t.name);
-		foreach (Transform t in drawing.Tools.transform)
-			if (t.gameObject.activeSelf)
-				shown.Add ("tool '" + t.name + "'");
+		if (ui.gameController.activeSelf)
+			foreach (Transform t in ui.gameController.transform)
+				shown.Add (t.name);
+		foreach (GameObject tools in new [] { drawing.Tools, ui.xRayTool, ui.surgeryTool })
+			if (tools.activeSelf)
+				foreach (Transform t in tools.transform)
+					if (t.gameObject.activeSelf)
+						shown.Add ("tool '" + t.name + "'");
 		Engine.Print ("on screen: " + (shown.Count == 0 ? "-" : string.Join (", ", shown)));
 		GameObject page = Page ();
 		if (page == null)
 			return;
 		var texts = Shown<Text> (page.transform).FindAll (t => t.text.Length > 0).ConvertAll (t => "\"" + t.text.Replace ("\n", " ") + "\"");
 		Engine.Print ("texts: " + string.Join (" ", texts));
+		var images = Shown<Image> (page.transform).FindAll (i => i.name == "character" || i.name == "icon" || i.name == "tick")
+			.ConvertAll (i => i.name + " '" + i.sprite.name + "'");
+		Engine.Print ("images: " + string.Join (", ", images));
 		var buttons = Shown<Button> (page.transform).ConvertAll (b => b.interactable ? b.name : b.name + " (locked)");
 		Engine.Print ("buttons: " + string.Join (", ", buttons));
 		foreach (ScrollRect scroll in Shown<ScrollRect> (page.transform))

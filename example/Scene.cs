@@ -303,7 +303,8 @@ public static class Scene
 		ui.dryerAnimationPrefab = Each (12, i => DryerSpots (i + 1));
 		ui.virus = Each (5, i => Virus (i));
 		ui.foodScreen = FoodScreen ();
-		ui.BG = Backgrounds (ui, mover);
+		ui.BG = Backgrounds ();
+		joystick.GetComponent<VirtualJoystick> ().glass = ui.BG [6].transform.GetChild (1).gameObject;
 		ui.xRayTool = XrayTools (ui);
 		ui.surgeryTool = SurgeryTools (ui);
 	}
@@ -329,7 +330,7 @@ public static class Scene
 		t.GetChild (5).gameObject.AddComponent<Animator> ();
 		t.GetChild (5).gameObject.AddComponent<AudioSource> ();
 		Box (Obj ("blade", t.GetChild (5)), 0.3f).gameObject.AddComponent<DetectCollision> ();
-		t.GetChild (6).GetComponent<BoxCollider2D> ().size = new Vector2 (2.4f, 2.4f);
+		t.GetChild (6).GetComponent<BoxCollider2D> ().size = new Vector2 (1.2f, 1.2f);
 		t.GetChild (6).gameObject.AddComponent<DetectCollision> ();
 		t.GetChild (8).gameObject.AddComponent<Animator> ();
 		Box (Obj ("forcep child", t.GetChild (9)), 0.3f);
@@ -394,7 +395,7 @@ public static class Scene
 		return screen;
 	}
 
-	static GameObject[] Backgrounds (UIController ui, MoveTool mover)
+	static GameObject[] Backgrounds ()
 	{
 		GameObject[] bg = Each (10, i => Sprite ("background " + i, null, 0, 0, false));
 		bg [2].AddComponent<InjectionVirus> ();
