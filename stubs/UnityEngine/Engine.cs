@@ -30,9 +30,11 @@ namespace UnityEngine
 
 		public static void Print (string line) { Output (line); }
 
-		// Forgets every object and all engine state, for a fresh scene.
+		// Destroys every object and forgets all engine state, for a fresh scene, as loading a scene does.
 		public static void Reset ()
 		{
+			foreach (GameObject go in objects.ToArray ())
+				MarkDestroyed (go);
 			objects = new List<GameObject> ();
 			behaviours = new List<MonoBehaviour> ();
 			coroutines = new List<Coroutine> ();
