@@ -62,17 +62,14 @@ public class FlowTests
 	}
 
 	[Fact]
-	public void FinishingWithAllLevelsOpenWrapsToTheFirstAndCountsARun ()
+	public void TheRunCounterStartsAgainAfterThree ()
 	{
 		using (var game = new Game ("WTP_Last_Level=12\nWTP_GameCompleted=3").Run ("tap play\ntap level 12")) {
 			LevelManager.instance.CheckLastUnlockNumber ();
 			Assert.Equal (1, LevelManager.instance.lastUnlockedLevelNumber);
 			Assert.Equal (0, LevelManager.instance.noOfTimeGameCompleted);
-			LevelManager.instance.lastUnlockedLevelNumber = 12;
-			LevelManager.instance.CheckLastUnlockNumber ();
-			Assert.Equal (1, LevelManager.instance.noOfTimeGameCompleted);
 			game.Restart ().Run ("tap play");
-			Assert.Equal ("13", Game.UI.levelButton.transform.GetChild (0).GetChild (2).GetChild (0).GetComponent<Text> ().text);
+			Assert.Equal ("1", Game.UI.levelButton.transform.GetChild (0).GetChild (2).GetChild (0).GetComponent<Text> ().text);
 			Assert.False (Game.UI.levelButton.transform.GetChild (1).GetComponent<Button> ().interactable);
 		}
 	}

@@ -139,10 +139,17 @@ public class TaskTests
 		using (var game = new Game (Moves.AllOpen).Run (Moves.Level (11) + "\ntap task 0\n" + Moves.Skip + "\ntap next\ntap task 1\nwait 1\n" + Moves.Scope + "\n" + stages)) {
 			Assert.Equal (4, Game.Drawing.counterForVirus);
 			Done (game);
-			game.Run ("tap next\ntap levels\n" + Moves.Level (12).Substring (9) + "\ntap task 0\n" + Moves.Skip + "\ntap next\ntap task 1\n" + Moves.Skip
-				+ "\ntap next\ntap task 2\n" + Moves.Brush + "\nup\nwait 5\ntap next\ntap task 3\nwait 1\n" + Moves.Scope + "\n" + stages);
+			string feed = "wait 0.5";
+			for (int food = 0; food < 5; food++)
+				feed += "\n" + Moves.Food + "\nwait 1.5";
+			game.Run ("tap next\ntap levels\n" + Moves.Level (12).Substring (9) + "\ntap task 0\n" + Moves.Nails + "\nup\nwait 5\ntap next\ntap task 1\n" + feed
+				+ "\nwait 5\ntap next\ntap task 2\n" + Moves.Brush + "\nup\nwait 5\ntap next\ntap task 3\nwait 1\n" + Moves.Scope + "\n" + stages);
 			Assert.Equal (4, Game.Drawing.counterForVirus);
 			Done (game);
+			game.Run ("tap next\ntap levels");
+			Assert.Equal (1, LevelManager.instance.lastUnlockedLevelNumber);
+			Assert.Equal (1, LevelManager.instance.noOfTimeGameCompleted);
+			Assert.Equal ("13", Game.UI.levelButton.transform.GetChild (0).GetChild (2).GetChild (0).GetComponent<UnityEngine.UI.Text> ().text);
 		}
 	}
 }
