@@ -152,7 +152,6 @@ public static class Scene
 		ui.info = Label ("info", popup);
 		ui.characterLevelStartPopUp = Picture ("character", popup).gameObject;
 		ui.fullCharacterForPopUp = Blanks ("full character", 12);
-		ui.levelNumbers = Blanks ("level number", 12);
 		ui.taskElementForLevelStartPopUp = Ui ("task icons", popup);
 		for (int count = 1; count <= 4; count++) {
 			Transform layout = Ui (count + " tasks", ui.taskElementForLevelStartPopUp.transform).transform;
@@ -165,7 +164,7 @@ public static class Scene
 		popupScript.info = ui.info.gameObject;
 		popupScript.character = ui.characterLevelStartPopUp;
 		popupScript.taskElement = ui.taskElementForLevelStartPopUp;
-		popupScript.levelNumbers = ui.levelNumbers;
+		popupScript.levelNumbers = Blanks ("level number", 12);
 		popupScript.infos = Blanks ("info", 12);
 		Press ("start", popup, () => {
 			ui.StartButtonClicked ();
@@ -288,7 +287,6 @@ public static class Scene
 		ui.gameController = Obj ("gameController", null, 0, 0, false);
 		DrawingController drawing = ui.gameController.AddComponent<DrawingController> ();
 		drawing.currentSelectedTool = DrawingController.Tool.None;
-		drawing.Maincamera = camera;
 		drawing.hairFall = Sprite ("hair", prefabs);
 		drawing.hairFall.AddComponent<HairFall> ();
 		drawing.bodyPosition = new List<Vector3> (Each (12, i => new Vector3 (0, -1, 0)));

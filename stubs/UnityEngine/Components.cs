@@ -99,12 +99,10 @@ namespace UnityEngine
 	public class Sprite : Object
 	{
 		public Texture2D texture { get; private set; }
-		public Rect rect { get; private set; }
-		public Vector2 pivot { get; private set; }
 
 		public static Sprite Create (Texture2D texture, Rect rect, Vector2 pivot)
 		{
-			return new Sprite { texture = texture, rect = rect, pivot = pivot, name = texture.name };
+			return new Sprite { texture = texture, name = texture.name };
 		}
 	}
 
@@ -305,7 +303,6 @@ namespace UnityEngine
 		readonly Dictionary<string, bool> bools = new Dictionary<string, bool> ();
 
 		public void SetBool (string name, bool value) { bools [name] = value; }
-		public bool GetBool (string name) { return bools.TryGetValue (name, out bool value) && value; }
 	}
 
 	public class AudioSource : Behaviour

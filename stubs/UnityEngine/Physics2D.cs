@@ -10,7 +10,6 @@ namespace UnityEngine
 	public abstract class Collider2D : Behaviour
 	{
 		public bool isTrigger;
-		public Vector2 offset;
 
 		protected abstract Vector2 Extents { get; }
 
@@ -18,8 +17,7 @@ namespace UnityEngine
 			get {
 				Vector3 s = transform.lossyScale;
 				Vector2 e = Extents;
-				Vector3 centre = transform.position + new Vector3 (offset.x * s.x, offset.y * s.y, 0);
-				return new Bounds (centre, new Vector3 (2 * e.x * Mathf.Abs (s.x), 2 * e.y * Mathf.Abs (s.y), 0));
+				return new Bounds (transform.position, new Vector3 (2 * e.x * Mathf.Abs (s.x), 2 * e.y * Mathf.Abs (s.y), 0));
 			}
 		}
 
