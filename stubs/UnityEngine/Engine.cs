@@ -197,7 +197,7 @@ namespace UnityEngine
 		}
 
 		// Runs one frame of 1/60 s; the host's UI events (a button's onClick, the joystick's pointer events)
-		// are handed on before the scripts' Updates, as Unity's EventSystem does.
+		// are handed on after the scripts' Updates, as the EventSystem's own Update would.
 		public static void Frame (Action events = null)
 		{
 			Time.Advance ();
@@ -206,11 +206,11 @@ namespace UnityEngine
 					mb.started = true;
 					Call (mb, "Start");
 				}
-			if (events != null)
-				Run (events);
 			foreach (MonoBehaviour mb in behaviours.ToArray ())
 				if (mb.started && Runs (mb))
 					Call (mb, "Update");
+			if (events != null)
+				Run (events);
 			Physics2D.Simulate (contacts);
 			foreach (Coroutine co in coroutines.ToArray ())
 				if (!co.done && co.owner && Time.frameCount >= co.resumeFrame && Time.timeExact >= co.resumeTime)
