@@ -282,12 +282,8 @@ namespace UnityEngine
 
 		// Copies what Instantiate copies: a script's serialized fields, a built-in component's whole state;
 		// references to objects inside the copied tree point at their copies.
-		internal static void CopyFields (Component copy, Dictionary<Object, Object> copies)
+		internal static void CopyFields (Component original, Component copy, Dictionary<Object, Object> copies)
 		{
-			Component original = null;
-			foreach (var pair in copies)
-				if (pair.Value == (object)copy)
-					original = (Component)pair.Key;
 			bool script = copy is MonoBehaviour;
 			for (Type t = copy.GetType (); t != typeof (Component); t = t.BaseType) {
 				if (t == typeof (MonoBehaviour))

@@ -49,9 +49,9 @@ namespace UnityEngine
 			using (Engine.Loading ()) {
 				copy = gameObject.CloneTree (copies);
 				copy.name = original.name + "(Clone)";
-				foreach (Object o in copies.Values)
-					if (o is Component c && !(c is Transform))
-						Engine.CopyFields (c, copies);
+				foreach (var pair in copies)
+					if (pair.Value is Component c && !(c is Transform))
+						Engine.CopyFields ((Component)pair.Key, c, copies);
 			}
 			Engine.Wake (copy);
 			return (T)(Object)copy;
