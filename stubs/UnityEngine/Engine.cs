@@ -75,7 +75,8 @@ namespace UnityEngine
 
 		internal static void Register (GameObject go) { objects.Add (go); }
 		internal static void Register (MonoBehaviour mb) { behaviours.Add (mb); }
-		internal static List<GameObject> Objects () { return new List<GameObject> (objects); }
+		// The live list: its readers only look, so no copy is made on this hot path (Camera.main reads it often).
+		internal static List<GameObject> Objects () { return objects; }
 
 		internal static void Wake (GameObject go)
 		{
