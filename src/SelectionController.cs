@@ -73,11 +73,14 @@ public class SelectionController : MonoBehaviour
         {
             if (plates[i].startLerp)
             {
-                plates[i].transform.position = Vector3.Lerp(plates[i].transform.position, platePositions[i], 5 * Time.deltaTime);
+                // The food's place on the plate moves with the plate, also while the food is held.
+                Vector3 step = Vector3.Lerp(plates[i].transform.position, platePositions[i], 5 * Time.deltaTime) - plates[i].transform.position;
+                plates[i].transform.position += step;
+                plates[i].childInitialPos += step;
                 if (Vector3.SqrMagnitude(plates[i].transform.position - platePositions[i]) < 0.001f)
                 {
+                    plates[i].childInitialPos += platePositions[i] - plates[i].transform.position;
                     plates[i].transform.position = platePositions[i];
-                    plates[i].childInitialPos = plates[i].child.position;
                     plates[i].startLerp = false;
                 }
             }

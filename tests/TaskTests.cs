@@ -44,10 +44,11 @@ public class TaskTests
 	[Fact]
 	public void FeedingEatsFiveFoodsAndALetGoFoodGoesBack ()
 	{
-		using (var game = new Game (Moves.AllOpen).Run (Moves.Level (2) + "\ntap task 0\nwait 0.5\ndown -2.4 -3.3\nmove -1 -2\nup\nwait 2")) {
-			PlayEatingAnimation plate = GameObject.Find ("FoodScreen(Clone)").transform.GetChild (0).GetComponent<PlayEatingAnimation> ();
-			Assert.True (Vector3.SqrMagnitude (plate.child.position - plate.childInitialPos) < 0.001f);
-			game.Run (Moves.Food + "\nwait 1.5\n" + Moves.Food + "\nwait 1.5\n" + Moves.Food + "\nwait 1.5\n" + Moves.Food + "\nwait 1.5");
+		// The second food is held while its plate moves along, then let go short of the mouth.
+		using (var game = new Game (Moves.AllOpen).Run (Moves.Level (2) + "\ntap task 0\nwait 0.5\ndown -2.4 -3.3\nmove 0 -0.7\nup\nwait 1.5\n"
+			+ "down -2 -3.3\nmove -1 -2\nwait 2\nup\nwait 2")) {
+			Assert.True (GameObject.Find ("FoodScreen(Clone)").transform.GetChild (1).GetChild (0).position == new Vector3 (-2.4f, -3.3f, 0));
+			game.Run (Moves.Food + "\nwait 1.5\n" + Moves.Food + "\nwait 1.5\n" + Moves.Food + "\nwait 1.5");
 			Assert.Equal (4, Game.Drawing.counterForFood);
 			Assert.Equal (new Vector3 (-2.4f, -3.6f, 0), GameObject.Find ("FoodScreen(Clone)").transform.GetChild (4).position);
 			game.Run (Moves.Food + "\nwait 5");

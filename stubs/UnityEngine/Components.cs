@@ -236,7 +236,6 @@ namespace UnityEngine
 		internal static double timeExact;
 
 		public static int frameCount { get; private set; }
-		public static float time { get { return (float)timeExact; } }
 		public static float fixedTime { get { return (float)timeExact; } }
 		public static float deltaTime { get { return Engine.FrameTime; } }
 		public static float unscaledDeltaTime { get { return Engine.FrameTime; } }
