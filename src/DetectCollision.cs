@@ -24,13 +24,13 @@ public class DetectCollision : MonoBehaviour
     {
         if (other.gameObject.GetComponent<NailFall>())
         {
-            transform.parent.GetComponent<AudioSource>().Play();
-            // The clip is started first and the source is then enabled only when sound is on, so
-            // muting takes effect on the same hit.
+            // The source is enabled only when sound is on, and the clip is started after, so
+            // muting or unmuting takes effect on the same hit.
             if (UIController.instance.isSoundOn)
                 transform.parent.GetComponent<AudioSource>().enabled = true;
             else
                 transform.parent.GetComponent<AudioSource>().enabled = false;
+            transform.parent.GetComponent<AudioSource>().Play();
             other.gameObject.GetComponent<NailFall>().enabled = true;
             other.gameObject.GetComponent<BoxCollider2D>().enabled = false;
             DrawingController.instance.counterForNailCut++;

@@ -508,6 +508,7 @@ public class DrawingController : MonoBehaviour
 		if (UIController.instance.healthBar.size == (int)1 && !MoveTool.instance.toolSelected) {
 			StartCoroutine (UIController.instance.PlayParticleEffect ());
 			MoveTool.instance.blinkScope.SetActive (false);
+			UIController.instance.currentTaskType = TaskType.None;
 		}
 	}
 

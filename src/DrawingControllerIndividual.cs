@@ -115,7 +115,6 @@ public class DrawingControllerIndividual : MonoBehaviour
         {
             if(UIController.instance.currentTaskType == TaskType.Brush && !MoveTool.instance.selectedObject.GetComponent<AudioSource>().isPlaying)
             {
-                MoveTool.instance.selectedObject.GetComponent<AudioSource>().Play();
                 if (UIController.instance.isSoundOn)
                 {
                     MoveTool.instance.selectedObject.GetComponent<AudioSource>().enabled = true;
@@ -124,6 +123,7 @@ public class DrawingControllerIndividual : MonoBehaviour
                 {
                     MoveTool.instance.selectedObject.GetComponent<AudioSource>().enabled = false;
                 }
+                MoveTool.instance.selectedObject.GetComponent<AudioSource>().Play();
                 
             }
             PaintLine(p1, p2, 15, Color.clear, 15, eraserTexture,true,gameObject);

@@ -76,7 +76,7 @@ public class LevelManager : MonoBehaviour
             lastUnlockedLevelNumber = currentLevelNumber + 1;
             SaveData.SaveLastLevel();
         }
-        else if(lastUnlockedLevelNumber == TotalLevelNumber)
+        else if(lastUnlockedLevelNumber == TotalLevelNumber && currentLevelNumber == TotalLevelNumber)
         {
             lastUnlockedLevelNumber = 1;
             noOfTimeGameCompleted++;

@@ -46,7 +46,8 @@ public class Lice : MonoBehaviour
 
             MoveTool.instance.tray.SetActive(true);
             MoveTool.instance.tray.GetComponent<Animation>().Play("ShowTray");
-            // Layer 0 keeps the held louse from triggering again; DisableIt restores layer 10.
+            // Layer 0 keeps the held louse from triggering again; ReleaseLice and DisableIt restore
+            // layer 10.
             gameObject.layer = 0;
         }
 
@@ -59,6 +60,7 @@ public class Lice : MonoBehaviour
         transform.parent = originalParent;
         transform.localPosition = initialPosition;
         MoveTool.instance.isCaptured = false;
+        gameObject.layer = 10;
         StartCoroutine(GetComponent<GermAnimation>().Movement(0.1f));
     }
 

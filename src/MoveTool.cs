@@ -89,22 +89,22 @@ public class MoveTool : MonoBehaviour
 							}
 							}
 							if (selectedObject.name == "dryer") {
-								selectedObject.GetComponent<AudioSource> ().Play ();
 							if (UIController.instance.isSoundOn) {
 								selectedObject.GetComponent<AudioSource> ().enabled = true;
 							} else {
 								selectedObject.GetComponent<AudioSource> ().enabled = false;
 							}
+								selectedObject.GetComponent<AudioSource> ().Play ();
 							}
 
 							if (selectedObject.name == "hair brush") {
 								selectedObject.GetComponent<SpriteRenderer> ().sprite = hairBrush [1];
-								selectedObject.GetComponent<AudioSource> ().Play ();
 							if (UIController.instance.isSoundOn) {
 								selectedObject.GetComponent<AudioSource> ().enabled = true;
 							} else {
 								selectedObject.GetComponent<AudioSource> ().enabled = false;
 							}
+								selectedObject.GetComponent<AudioSource> ().Play ();
 							}
 							if (selectedObject.name == "tooth brush") {
 								selectedObject.transform.localRotation = Quaternion.Euler (0, 0, 90);

@@ -49,6 +49,6 @@ public class NailFall : MonoBehaviour
         yMovement = transform.position.y + Random.Range(0.1f, 0.3f);
         NextPos = new Vector3(xMovement, yMovement, transform.position.z);
         zAngle = transform.eulerAngles.z + Random.Range(-15f, 15f);
-        NextAngle = Quaternion.Euler(new Vector3(transform.localRotation.x, transform.localRotation.y, zAngle));
+        NextAngle = Quaternion.Euler(new Vector3(transform.localRotation.eulerAngles.x, transform.localRotation.eulerAngles.y, zAngle));
     }
 }

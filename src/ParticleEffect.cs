@@ -27,9 +27,9 @@ public class ParticleEffect : MonoBehaviour
 	}
 	private IEnumerator Kill()
 	{
-		// Waiting duration plus start lifetime lets the last emitted particles live out before
-		// destroy.
-		yield return new WaitForSeconds(ps.duration + ps.startLifetime);
+		// Waiting duration plus start lifetime (for a legacy emitter, its longest particle life)
+		// lets the last emitted particles live out before destroy.
+		yield return new WaitForSeconds(ps ? ps.duration + ps.startLifetime : GetComponent<ParticleEmitter> ().maxEnergy);
 		Destroy(gameObject);
 	}
 

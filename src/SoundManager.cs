@@ -7,7 +7,7 @@ public class SoundManager : MonoBehaviour {
 
 	/// <summary>
 	/// Runs on every enable, so a task or sound change shows up the next time this object is
-	/// enabled; it never switches the AudioSource back on.
+	/// enabled.
 	/// </summary>
 	void OnEnable(){
 		// Task can use to check if play sound or not
@@ -15,6 +15,8 @@ public class SoundManager : MonoBehaviour {
 			UIController.instance.currentTaskType == TaskType.Eat||
 			!UIController.instance.isSoundOn) {
 			GetComponent<AudioSource> ().enabled = false;
+		} else {
+			GetComponent<AudioSource> ().enabled = true;
 		}
 	}
 	

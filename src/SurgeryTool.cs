@@ -176,6 +176,7 @@ public class SurgeryTool : MonoBehaviour
 
                 BG.GetChild(i).GetChild(j).GetComponent<BoxCollider2D>().enabled = false;
             }
+            transform.GetChild(i).GetComponent<ScalingEffect>().StopAllCoroutines();
             transform.GetChild(i).GetComponent<ScalingEffect>().enabled = false;
             transform.GetChild(i).GetComponent<BoxCollider2D>().enabled = false;
         }

@@ -50,7 +50,7 @@ public class SurgeryVirusMovement : MonoBehaviour {
 		if (!isDie) {
 
 			if (startMove) {
-				transform.position = Vector3.MoveTowards (transform.position, destination, 1f * Time.deltaTime);
+				transform.position = Vector3.MoveTowards (transform.position, destination, speed * Time.deltaTime);
 
 			}
 			else{

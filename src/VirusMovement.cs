@@ -52,9 +52,10 @@ public class VirusMovement : MonoBehaviour
         if (dieEffect)
         {
             counter += Time.deltaTime;
-            // Scale oscillates between 1.0 and 1.1 while the death effect plays.
+            // Scale oscillates between 1.0 and 1.1 while the death effect plays, keeping the
+            // mirroring set at spawn.
             float shake = ((Mathf.Sin(counter * 7.0f) + 1.0f) / 2.0f * 0.1f + 1.0f);
-            transform.localScale = new Vector3(shake, shake, 1.0f);
+            transform.localScale = new Vector3(shake * Mathf.Sign(transform.localScale.x), shake * Mathf.Sign(transform.localScale.y), 1.0f);
 
 
         }

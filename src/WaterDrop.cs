@@ -63,11 +63,13 @@ public class WaterDrop : MonoBehaviour
         if(other.gameObject.name == "shower Child")
         {
             fadeIn = true;
+            fadeOut = false;
 
         }
         if (other.gameObject.name == "dryer Child")
         {
             fadeOut = true;
+            fadeIn = false;
 
 
         }

@@ -75,10 +75,12 @@ public class XrayTool : MonoBehaviour
                     if (hit[i].collider.transform.tag == "xray tool")
                     {
                         toolSelected = true;
+                        // The grab point is stored so the tool can glide back to it on release; a
+                        // tool caught while still gliding back keeps the home it was gliding to.
+                        if (!startLerp || selectedObject != hit[i].collider.transform.gameObject)
+                            defaultPosition = hit[i].collider.transform.position;
                         startLerp = false;
                         selectedObject = hit[i].collider.transform.gameObject;
-                        // The grab point is stored so the tool can glide back to it on release.
-                        defaultPosition = selectedObject.transform.position;
 
                         if (hit[i].collider.gameObject.name == "needle") hit[i].collider.gameObject.GetComponent<SpriteRenderer>().sprite = needle[1];
                     }

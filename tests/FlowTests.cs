@@ -77,10 +77,13 @@ public class FlowTests
 	[Fact]
 	public void ReplayingAnEarlierLevelKeepsTheUnlockedOne ()
 	{
-		using (var game = new Game ("WTP_Last_Level=6").Run ("tap play\ntap level 3")) {
-			LevelManager.instance.CheckLastUnlockNumber ();
-			Assert.Equal (6, LevelManager.instance.lastUnlockedLevelNumber);
-		}
+		foreach (string saved in new [] { "WTP_Last_Level=6", Moves.AllOpen })
+			using (var game = new Game (saved).Run ("tap play\ntap level 3")) {
+				int unlocked = LevelManager.instance.lastUnlockedLevelNumber;
+				LevelManager.instance.CheckLastUnlockNumber ();
+				Assert.Equal (unlocked, LevelManager.instance.lastUnlockedLevelNumber);
+				Assert.Equal (0, LevelManager.instance.noOfTimeGameCompleted);
+			}
 	}
 
 	[Fact]

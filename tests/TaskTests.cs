@@ -140,6 +140,9 @@ public class TaskTests
 		using (var game = new Game (Moves.AllOpen).Run (Moves.Level (11) + "\ntap task 0\n" + Moves.Skip + "\ntap next\ntap task 1\nwait 1\n" + Moves.Scope + "\n" + stages)) {
 			Assert.Equal (4, Game.Drawing.counterForVirus);
 			Done (game);
+			// The burst ran once, and the jingle, muted by the skipped feeding, plays again.
+			Assert.False (Game.UI.particleEffect.emit);
+			Assert.True (Game.UI.jingleSound.enabled);
 			string feed = "wait 0.5";
 			for (int food = 0; food < 5; food++)
 				feed += "\n" + Moves.Food + "\nwait 1.5";

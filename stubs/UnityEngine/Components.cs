@@ -322,6 +322,7 @@ namespace UnityEngine
 	public class ParticleEmitter : Component
 	{
 		public bool emit;
+		public float maxEnergy = 1f;
 	}
 
 	public static class Application

@@ -193,6 +193,7 @@ namespace UnityEngine
 		public const float Rad2Deg = 180f / PI;
 
 		public static float Abs (float f) { return Math.Abs (f); }
+		public static float Sign (float f) { return f >= 0f ? 1f : -1f; }
 		public static float Min (float a, float b) { return a < b ? a : b; }
 		public static float Max (float a, float b) { return a > b ? a : b; }
 		public static float Sqrt (float f) { return (float)Math.Sqrt (f); }
