@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections.Generic;
 
 /// <summary>
 /// Keeps a per-task copy of the pet's textures so painting or washing changes the copies while the
@@ -36,12 +35,6 @@ public class DefaultTexture : MonoBehaviour
     public Texture2D teethTexture;
 
     private int countColoredArea, countAlphaArea;
-
-    private static Dictionary<string, int> bs;
-
-    public DefaultTexture()
-    {
-    }
 
     private static DefaultTexture instance = null;
 

@@ -4,10 +4,6 @@ using System.Collections;
 public class DetectCollision : MonoBehaviour
 {
 
-    public DetectCollision()
-    {
-    }
-
     void Start()
     {
 

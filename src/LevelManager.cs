@@ -41,19 +41,19 @@ public class LevelManager : MonoBehaviour
         Resources.UnloadUnusedAssets();
         if (currentLevelNumber!=2 && currentLevelNumber!=3 && currentLevelNumber!=5)
         {
-            UIController.instance.sideViewSprite = Resources.LoadAll<Sprite>("Character/SideView/" + currentLevelNumber.ToString()); ;
+            UIController.instance.sideViewSprite = Resources.LoadAll<Sprite>("Character/SideView/" + currentLevelNumber.ToString());
         }        
         if(currentLevelNumber == 2 || currentLevelNumber == 6 || currentLevelNumber == 9 || currentLevelNumber == 10 || currentLevelNumber == TotalLevelNumber)
         {
-            UIController.instance.frontViewSpriteForBrush = Resources.LoadAll<Sprite>("Character/FrontViewForBrush/" + currentLevelNumber.ToString()); ;
+            UIController.instance.frontViewSpriteForBrush = Resources.LoadAll<Sprite>("Character/FrontViewForBrush/" + currentLevelNumber.ToString());
         }
 
         if (currentLevelNumber == 2 || currentLevelNumber == 5 || currentLevelNumber == 7 || currentLevelNumber == 11 || currentLevelNumber == TotalLevelNumber)
         {
-            UIController.instance.frontViewForEatingAnimation = Resources.LoadAll<Sprite>("Character/FrontViewForEating/" + currentLevelNumber.ToString()); ;
+            UIController.instance.frontViewForEatingAnimation = Resources.LoadAll<Sprite>("Character/FrontViewForEating/" + currentLevelNumber.ToString());
         }
 
-        UIController.instance.frontViewSprite = Resources.LoadAll<Sprite>("Character/FrontView/" + currentLevelNumber.ToString()); ;
+        UIController.instance.frontViewSprite = Resources.LoadAll<Sprite>("Character/FrontView/" + currentLevelNumber.ToString());
         
         // The popup reads the sprites loaded above, so this call must come last.
         UIController.instance.SetTextureForLevelStartPopUp();

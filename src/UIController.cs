@@ -341,7 +341,7 @@ public class UIController : MonoBehaviour {
 		}
 		// Only the button for currentTaskIndex can be pressed and animates. Every other button was
 		// disabled and reset to unit scale above.
-		parent.GetChild(currentTaskIndex).gameObject.GetComponent<Button>().interactable = true;;
+		parent.GetChild(currentTaskIndex).gameObject.GetComponent<Button>().interactable = true;
 		parent.GetChild(currentTaskIndex).gameObject.GetComponent<Animation>().enabled =true;
 	}
 
