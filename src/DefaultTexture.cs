@@ -131,9 +131,7 @@ public class DefaultTexture : MonoBehaviour
     {
         /*  Get the color of original texture      */
         Color originalColor = Color.clear;
-        Color prev = Color.clear;
-        prev = tex.GetPixel(_x, _y);
-        Color alpha = Color.clear;
+        Color prev = tex.GetPixel(_x, _y);
         switch (textureName)
         {
             case "soapTexture":
@@ -193,7 +191,7 @@ public class DefaultTexture : MonoBehaviour
         PercScript.countColorArea = countColorArea;
         // Share of the recorded total area, e.g. 150 counted of 600 gives 25; a totalColoredArea
         // of zero gives infinity or NaN rather than an exception.
-        PercScript.percentage = (countColorArea * 1.0f) / (PercScript.totalColoredArea) * 1.0f * 100;
+        PercScript.percentage = countColorArea * 1.0f / PercScript.totalColoredArea * 100;
     }
 
     public Color alphaColor()
@@ -230,20 +228,17 @@ public class DefaultTexture : MonoBehaviour
         countAlphaArea = 0;
         countColoredArea = 0;
 
-        Color[,] texturePixels = new Color[tex.width, tex.height];
-
         for (var y = 0; y < tex.height; y++)
         {
             for (var x = 0; x < tex.width; x++)
             {
-                texturePixels[x, y] = colors[y * tex.width + x];
                 if (colors[y * tex.width + x] == Color.clear)
                     countAlphaArea++;
                 else
                     countColoredArea++;
             }
         }
-        percentage = (countColoredArea * 1.0f) / (countAlphaArea + countColoredArea) * 1.0f * 100;
+        percentage = countColoredArea * 1.0f / (countAlphaArea + countColoredArea) * 100;
         return percentage;
     }
 

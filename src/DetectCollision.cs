@@ -52,7 +52,7 @@ public class DetectCollision : MonoBehaviour
         // A lice catch needs a captured tool and contact with the child named "forcep child".
         if (MoveTool.instance.isCaptured)
         {
-            if ((other.gameObject).name == "forcep child")
+            if (other.gameObject.name == "forcep child")
             {
                 DrawingController.instance.counterForLice++;
                 int count = DrawingController.instance.counterForLice;
@@ -73,7 +73,7 @@ public class DetectCollision : MonoBehaviour
 
         // Tool objects are matched by exact name, so renaming one in the scene silently disables
         // its step; each branch clears XrayTool.selectedObject so the dragged tool is released.
-        if ((other.gameObject).name == "cotton")
+        if (other.gameObject.name == "cotton")
         {
             other.gameObject.GetComponent<BoxCollider2D>().enabled = false;
             // Cotton is moved between fixed points, from the start up 2 units to y 4.6.
@@ -82,7 +82,7 @@ public class DetectCollision : MonoBehaviour
             StartCoroutine(other.gameObject.GetComponent<Cotton>().UpDown(new Vector3(2.8f, 2.6f, 0.0f), new Vector3(2.8f, 4.6f, 0.0f)));
             other.transform.root.GetComponent<XrayTool>().selectedObject = null;
         }
-        else if ((other.gameObject).name == "knife")
+        else if (other.gameObject.name == "knife")
         {
             other.transform.root.GetComponent<XrayTool>().selectedObject = null;
             other.transform.localPosition = new Vector3(2.5f, 4.5f, 0.0f);
@@ -92,21 +92,21 @@ public class DetectCollision : MonoBehaviour
             UIController.instance.hand.GetComponent<LerpHand>().startPosition = new Vector3(2f, 1.6f, 0f);
             UIController.instance.hand.SetActive(true);
         }
-        else if ((other.gameObject).name == "forcep_1")
+        else if (other.gameObject.name == "forcep_1")
         {
             other.transform.root.GetComponent<XrayTool>().selectedObject = null;
             other.gameObject.GetComponent<Animation>().Play("Forcep 1");
             other.gameObject.GetComponent<BoxCollider2D>().enabled = false;
             StartCoroutine(other.transform.root.GetComponent<XrayTool>().EnableForcep2());
         }
-        else if ((other.gameObject).name == "forcep_2")
+        else if (other.gameObject.name == "forcep_2")
         {
             other.transform.root.GetComponent<XrayTool>().selectedObject = null;
             other.gameObject.GetComponent<Animation>().Play("Forcep 2");
             other.gameObject.GetComponent<BoxCollider2D>().enabled = false;
             StartCoroutine(other.transform.root.GetComponent<XrayTool>().EnableForcep2());
         }
-        else if ((other.gameObject).name == "medicine holder")
+        else if (other.gameObject.name == "medicine holder")
         {
             other.transform.root.GetComponent<XrayTool>().selectedObject = null;
             other.transform.GetChild(0).gameObject.GetComponent<Animation>().Play("medicine");
@@ -119,14 +119,14 @@ public class DetectCollision : MonoBehaviour
             other.transform.position = pos;
             StartCoroutine(EnableBoolean(other.gameObject));
         }
-        else if ((other.gameObject).name == "metal plate")
+        else if (other.gameObject.name == "metal plate")
         {
             other.transform.root.GetComponent<XrayTool>().selectedObject = null;
             other.gameObject.GetComponent<BoxCollider2D>().enabled = false;
             other.gameObject.GetComponent<Animation>().Play("Metal Plate");
             StartCoroutine(other.transform.root.GetComponent<XrayTool>().EnableForcep2());
         }
-        else if ((other.gameObject).name == "needle" && (gameObject).name == "wound mark")
+        else if (other.gameObject.name == "needle" && gameObject.name == "wound mark")
         {
             float val = gameObject.transform.localScale.y;
             val = val - 0.2f;
@@ -134,13 +134,13 @@ public class DetectCollision : MonoBehaviour
             other.transform.root.GetComponent<XrayTool>().selectedObject = null;
             StartCoroutine(other.gameObject.GetComponent<Stitch>().PlayAnimation());
         }
-        else if ((other.gameObject).name == "bandage")
+        else if (other.gameObject.name == "bandage")
         {
             other.transform.root.GetComponent<XrayTool>().selectedObject = null;
             other.transform.localPosition = new Vector3(3f, 5.5f, 0.0f);
             other.gameObject.GetComponent<Knife>().scaleY = true;
         }
-        else if ((other.gameObject).name == "bandage 2")
+        else if (other.gameObject.name == "bandage 2")
         {
             other.transform.root.GetComponent<XrayTool>().selectedObject = null;
             // Each further bandage sits half of the Knife counter higher; if counter is an
@@ -152,20 +152,20 @@ public class DetectCollision : MonoBehaviour
 
         // Surgery contacts match by substring, so any object whose name contains the word counts;
         // these checks run separately from the exact-name chain above.
-        if ((other.gameObject).name.Contains("tumar") && gameObject.name == "ray")
+        if (other.gameObject.name.Contains("tumar") && gameObject.name == "ray")
         {
             other.GetComponent<FadeOut>().fadeOut = true;
             other.gameObject.GetComponent<BoxCollider2D>().enabled = false;
             transform.root.GetComponent<SurgeryTool>().Arrow.gameObject.SetActive(false);
         }
-        else if ((other.gameObject).name.Contains("cut-mark") && gameObject.name == "ointment cream")
+        else if (other.gameObject.name.Contains("cut-mark") && gameObject.name == "ointment cream")
         {
             other.transform.GetChild(0).gameObject.SetActive(true);
             other.gameObject.GetComponent<BoxCollider2D>().enabled = false;
             other.GetComponent<FadeOut>().fadeOut = true;
             transform.root.GetComponent<SurgeryTool>().Arrow.gameObject.SetActive(false);
         }
-        else if ((other.gameObject).name.Contains("virus") && gameObject.name == "dropper-liquid")
+        else if (other.gameObject.name.Contains("virus") && gameObject.name == "dropper-liquid")
         {
             other.GetComponent<SurgeryVirusMovement>().VirusDie();
         }
@@ -175,7 +175,7 @@ public class DetectCollision : MonoBehaviour
     {
         // While the injection stays on dirt, the dirt shrinks by 0.1 each physics step; once at
         // 0.2 or below it snaps to zero instead of going negative.
-        if ((other.gameObject).name.Contains("dirt") && (gameObject).name == "injection")
+        if (other.gameObject.name.Contains("dirt") && gameObject.name == "injection")
         {
             if (other.transform.localScale.x > 0.2f)
             {

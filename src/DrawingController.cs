@@ -401,7 +401,7 @@ public class DrawingController : MonoBehaviour
 		}
 		// Completion fires only when the bar is exactly 1 and the player has let go of the tool.
 		// Setting the task to None afterwards stops Update from firing it again.
-		if (UIController.instance.healthBar.size == (int)1 && !MoveTool.instance.toolSelected) {
+		if (UIController.instance.healthBar.size == 1 && !MoveTool.instance.toolSelected) {
 			if (UIController.instance.currentTaskType == TaskType.Brush) {
 				soapTexture = soapForTeethTextureGameObject.GetComponent<SpriteRenderer> ().sprite.texture;
 				CreateAlphaTexture (soapTexture);
@@ -453,7 +453,7 @@ public class DrawingController : MonoBehaviour
 		// The int counter is divided by a float, so this is not integer division: 3 of 5 foods
 		// gives 0.6.
 		UIController.instance.healthBar.size = counterForFood / 5f;
-		if (UIController.instance.healthBar.size == (int)1 && !MoveTool.instance.toolSelected) {
+		if (UIController.instance.healthBar.size == 1 && !MoveTool.instance.toolSelected) {
 			StartCoroutine (UIController.instance.PlayParticleEffect ());
 			UIController.instance.currentTaskType = TaskType.None;
 		}
@@ -463,13 +463,13 @@ public class DrawingController : MonoBehaviour
 	{
 		// Four nails fill the bar, and each cut adds 0.25.
 		UIController.instance.healthBar.size = counterForNailCut / 4f;
-		if (UIController.instance.healthBar.size == (int)1 && !MoveTool.instance.toolSelected) {
+		if (UIController.instance.healthBar.size == 1 && !MoveTool.instance.toolSelected) {
 			// Stops the "plus" scaling coroutine first. Otherwise it would keep pulling the hand
 			// toward its target while "minus" pulls it back.
 			StopAllCoroutines ();
 			// Expects the nail hand's parts to sit under the second child of characterParent.
 			for (int i = 0; i < UIController.instance.characterParent.transform.GetChild (1).childCount; i++) {
-				if ((UIController.instance.characterParent.transform.GetChild (1).GetChild (i).gameObject) != null) {
+				if (UIController.instance.characterParent.transform.GetChild (1).GetChild (i).gameObject != null) {
 					Destroy (UIController.instance.characterParent.transform.GetChild (1).GetChild (i).gameObject);
 				}
 			}
@@ -483,7 +483,7 @@ public class DrawingController : MonoBehaviour
 	{
 		// Three removals fill the bar.
 		UIController.instance.healthBar.size = counterForLice / 3f;
-		if (UIController.instance.healthBar.size == (int)1 && !MoveTool.instance.toolSelected) {
+		if (UIController.instance.healthBar.size == 1 && !MoveTool.instance.toolSelected) {
 			StopAllCoroutines ();
 			StartCoroutine (UIController.instance.PlayParticleEffect ());
 			UIController.instance.currentTaskType = TaskType.None;
@@ -494,7 +494,7 @@ public class DrawingController : MonoBehaviour
 	{
 		// Ten hits fill the bar for both the virus and X-ray tasks.
 		UIController.instance.healthBar.size = counterForVirus / 10f;
-		if (UIController.instance.healthBar.size == (int)1 && !MoveTool.instance.toolSelected) {
+		if (UIController.instance.healthBar.size == 1 && !MoveTool.instance.toolSelected) {
 			StartCoroutine (UIController.instance.PlayParticleEffect ());
 			MoveTool.instance.blinkScope.SetActive (false);
 			UIController.instance.currentTaskType = TaskType.None;
@@ -505,7 +505,7 @@ public class DrawingController : MonoBehaviour
 	{
 		// Four hits fill the bar.
 		UIController.instance.healthBar.size = counterForVirus / 4f;
-		if (UIController.instance.healthBar.size == (int)1 && !MoveTool.instance.toolSelected) {
+		if (UIController.instance.healthBar.size == 1 && !MoveTool.instance.toolSelected) {
 			StartCoroutine (UIController.instance.PlayParticleEffect ());
 			MoveTool.instance.blinkScope.SetActive (false);
 			UIController.instance.currentTaskType = TaskType.None;
@@ -529,11 +529,9 @@ public class DrawingController : MonoBehaviour
 	{
 		// Colours are read row by row from the bottom row up. For a 4x2 texture, pixel (1,1) comes
 		// from index 1*4+1 = 5.
-		Color[,] c = new Color[tex.width, tex.height];
 		for (int y = 0; y < tex.height; y++) {
 			for (int x = 0; x < tex.width; x++) {
-				c [x, y] = colors [y * tex.width + x];
-				tex.SetPixel (x, y, (colors [y * tex.width + x]));
+				tex.SetPixel (x, y, colors [y * tex.width + x]);
 			}
 		}
 	}

@@ -214,16 +214,11 @@ public class DrawingControllerIndividual : MonoBehaviour
     /// </summary>
     public Color originalColor(Texture2D tex,string textureName,int _x,int _y)
     {
-        Color fullClearColor = Color.clear;
-        Color prev = Color.clear;
+        Color prev = eraserTexture.GetPixel(_x,_y);
+        Color originalColor = originalEraserTexture.GetPixel(_x, _y);
 
-
-        prev = eraserTexture.GetPixel(_x,_y);
-        fullClearColor = originalEraserTexture.GetPixel(_x, _y);
-        
-
-        SetPercentage(fullClearColor, prev);
-        return fullClearColor;
+        SetPercentage(originalColor, prev);
+        return originalColor;
     }
 
     /// <summary>
@@ -232,8 +227,7 @@ public class DrawingControllerIndividual : MonoBehaviour
     public Color originalColorForWater(Texture2D tex, string textureName, int _x, int _y)
     {
         Color fullClearColor = Color.clear;
-        Color prev = Color.clear;
-        prev = eraserTexture.GetPixel(_x, _y);
+        Color prev = eraserTexture.GetPixel(_x, _y);
         SetPercentage(fullClearColor, prev);
         return Color.clear;
     }
@@ -268,6 +262,6 @@ public class DrawingControllerIndividual : MonoBehaviour
         
         percentageScript.countColorArea = cPA;
         // Integer count cast to float before dividing so the result is not truncated to zero.
-        percentageScript.percentage = (float)((float)(percentageScript.countColorArea * 1) / percentageScript.totalColoredArea * 1) * 100;
+        percentageScript.percentage = (float)percentageScript.countColorArea / percentageScript.totalColoredArea * 100;
     }
 }

@@ -51,7 +51,7 @@ public class MoveTool : MonoBehaviour
 				UIController.instance.dCanvas ["MainGamePlay"].transform.GetChild (1).gameObject.SetActive (true);
 				UIController.instance.dCanvas ["MainGamePlay"].transform.GetChild (4).gameObject.SetActive (true);
 				UIController.instance.dCanvas ["MainGamePlay"].transform.GetChild (4).gameObject.GetComponent<Animation> ().Play ("Slide Hand");
-				UIController.instance.sliderHolder.GetComponent<RectTransform> ().anchoredPosition = (Vector2)UIController.instance.sliderDefaultPosition;
+				UIController.instance.sliderHolder.GetComponent<RectTransform> ().anchoredPosition = UIController.instance.sliderDefaultPosition;
 				selectedObject.transform.position = destinationPoint;
 
 				isContain = false;

@@ -29,12 +29,10 @@ public class PercentageCalculation : MonoBehaviour {
 	/// </summary>
 	public  void TotalColorsArray(Texture2D tex,Color[] colors)
 	{
-		Color[,] ColBackup  =  new Color[tex.width, tex.height];
 		for(int x = 0; x < tex.height;x++)
 		{
 			for(int y = 0; y < tex.width; y++)
 			{
-				ColBackup[y,x] = colors[x * tex.width + y];
 				if(colors[x * tex.width + y].a != Color.clear.a)
 				{
 					totalColoredArea++;

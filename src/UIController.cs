@@ -333,11 +333,11 @@ public class UIController : MonoBehaviour {
 			if(((int)currentLevelTask.taskList[i]) < 5){
 				parent.GetChild(i).gameObject.GetComponent<Image>().sprite = Resources.Load<Sprite>("Task Button/"+((int)currentLevelTask.taskList[i]).ToString());
 			}else{
-				parent.GetChild(i).gameObject.GetComponent<Image>().sprite = Resources.Load<Sprite>("Task Button/"+((int)5).ToString());
+				parent.GetChild(i).gameObject.GetComponent<Image>().sprite = Resources.Load<Sprite>("Task Button/5");
 			}
 			parent.GetChild(i).gameObject.GetComponent<Button>().interactable = false;//for level start page only
 			parent.GetChild(i).gameObject.GetComponent<Animation>().enabled =false;
-			parent.GetChild(i).transform.localScale = (Vector3.one);
+			parent.GetChild(i).transform.localScale = Vector3.one;
 		}
 		// Only the button for currentTaskIndex can be pressed and animates. Every other button was
 		// disabled and reset to unit scale above.
@@ -695,7 +695,7 @@ public class UIController : MonoBehaviour {
 	public  bool V2Equal(Vector2 a, Vector2 b){
 		// The threshold applies to the squared length, so points match when they are within about
 		// 0.0316 units of each other.
-		return Vector2.SqrMagnitude(a - b) < 0.001f ? true : false;
+		return Vector2.SqrMagnitude(a - b) < 0.001f;
 	}
 
 	public void MoreAppButtonClicked () {
