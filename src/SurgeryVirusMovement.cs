@@ -123,7 +123,7 @@ public class SurgeryVirusMovement : MonoBehaviour {
 	{
 		float xDiff = p2.x - p1.x;
 		float yDiff = p2.y - p1.y;
-		return Mathf.Atan2(yDiff, xDiff) * 57.29578f ;   // 180/pi =57.29578
+		return Mathf.Atan2(yDiff, xDiff) * Mathf.Rad2Deg;
 	}
 	public bool V3Equal( Vector3 a, Vector3 b){
 		return Vector3.SqrMagnitude(a - b) < 0.001f;

@@ -279,7 +279,7 @@ public class UIController : MonoBehaviour {
 
 		// The shown number keeps rising across full playthroughs of the 12 levels. For example,
 		// one completed playthrough on level 3 gives 1 * 12 + 3 = 15.
-		int levelN = LevelManager.instance.noOfTimeGameCompleted * 12 + LevelManager.instance.currentLevelNumber;
+		int levelN = LevelManager.instance.noOfTimeGameCompleted * LevelManager.TotalLevelNumber + LevelManager.instance.currentLevelNumber;
 
 		levelNumber.text = "Level "+levelN;
 		ChangeInfoPerLevel ();
@@ -577,8 +577,8 @@ public class UIController : MonoBehaviour {
 		Camera.main.transform.GetChild(0).gameObject.SetActive(false);
 		DrawingController.instance.EnableTools (15);
 		// With no tool selected, the task is over and play is torn down back to the task list.
-		// Otherwise the tool sequence moves on one step per completed effect: the tool with
-		// numeric value 0 goes to Water, Water goes to Dryer, and Dryer goes to Comb.
+		// Otherwise the tool sequence moves on one step per completed effect: Soap goes to Water,
+		// Water goes to Dryer, and Dryer goes to Comb.
 		if (DrawingController.instance.currentSelectedTool == DrawingController.Tool.None) {
 			ActivatePageAsString("LevelTask");
 			DrawingController.instance.EnableTools (15);
@@ -595,7 +595,7 @@ public class UIController : MonoBehaviour {
 
 			DisableBG();
 		
-		} else if ((int)DrawingController.instance.currentSelectedTool == 0) {
+		} else if (DrawingController.instance.currentSelectedTool == DrawingController.Tool.Soap) {
 			ResetAll();
 			DrawingController.instance.currentSelectedTool = DrawingController.Tool.Water;
 			currentTaskType = TaskType.Soap;
@@ -733,17 +733,17 @@ public class UIController : MonoBehaviour {
 			levelButton.transform.GetChild(i).transform.GetChild(3).gameObject.SetActive(false);
 			Text t =levelButton.transform.GetChild(i).transform.GetChild(2).GetChild(0).GetComponent<Text>();
 
-			t.text = (i+1 + (12 * LevelManager.instance.noOfTimeGameCompleted)).ToString();
+			t.text = (i+1 + (LevelManager.TotalLevelNumber * LevelManager.instance.noOfTimeGameCompleted)).ToString();
 			levelButton.transform.GetChild(i).GetComponent<Button>().interactable = true;
 		}
 
-		for (int i = LevelManager.instance.lastUnlockedLevelNumber; i < 12; i++) {
+		for (int i = LevelManager.instance.lastUnlockedLevelNumber; i < LevelManager.TotalLevelNumber; i++) {
 			House.transform.GetChild(i).transform.GetChild(0).gameObject.SetActive(true);
 			levelButton.transform.GetChild(i).transform.GetChild(3).gameObject.SetActive(true);
 			levelButton.transform.GetChild(i).GetComponent<Button>().interactable = false;
 		}
 
-		for (int i = 0; i < 12; i++) {
+		for (int i = 0; i < LevelManager.TotalLevelNumber; i++) {
 			levelButton.transform.GetChild(i).transform.GetChild(0).gameObject.SetActive(false);
 		}
 
