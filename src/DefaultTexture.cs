@@ -64,8 +64,8 @@ public class DefaultTexture : MonoBehaviour
     /// </summary>
     private void LoadTexture()
     {
-        TaskType TaskType = UIController.instance.currentTaskType;
-        if (TaskType == TaskType.Soap)
+        TaskType taskType = UIController.instance.currentTaskType;
+        if (taskType == TaskType.Soap)
         {
             originalSoapForHeadTexture = UIController.instance.sideViewSprite[5].texture;
             originalSoapForBodyTexture = UIController.instance.sideViewSprite[6].texture;
@@ -74,13 +74,13 @@ public class DefaultTexture : MonoBehaviour
             originalBodyTexture = UIController.instance.sideViewSprite[2].texture;
             originalTailTexture = UIController.instance.sideViewSprite[3].texture;
         }
-        if (TaskType == TaskType.Brush)
+        if (taskType == TaskType.Brush)
         {
             originalTeethTexture = UIController.instance.frontViewSpriteForBrush[0].texture;
             originalSoapForTeethTexture = UIController.instance.frontViewSpriteForBrush[1].texture;
         }
-        if (TaskType == TaskType.InjectionLaser || TaskType == TaskType.InjectionSkinExamine ||
-            TaskType == TaskType.InjectionXRay || TaskType == TaskType.Surgery || TaskType == TaskType.InjectionVirus || TaskType == TaskType.SurgeryVirus)
+        if (taskType == TaskType.InjectionLaser || taskType == TaskType.InjectionSkinExamine ||
+            taskType == TaskType.InjectionXRay || taskType == TaskType.Surgery || taskType == TaskType.InjectionVirus || taskType == TaskType.SurgeryVirus)
         {
             originalHeadTexture = UIController.instance.sideViewSprite[0].texture;
             originalBodyTexture = UIController.instance.sideViewSprite[2].texture;

@@ -280,7 +280,7 @@ public class DrawingController : MonoBehaviour
 			Destroy (transform.GetChild (i).gameObject);
 		}
 
-		Texture2D _soapForBodyTexture = Instantiate (DefaultTexture.Instance.soapForTeethTexture) as Texture2D;
+		Texture2D _soapForTeethTexture = Instantiate (DefaultTexture.Instance.soapForTeethTexture) as Texture2D;
 		Texture2D _teethTexture = Instantiate (DefaultTexture.Instance.teethTexture) as Texture2D;
 
 		Teeth = new GameObject ();
@@ -296,7 +296,7 @@ public class DrawingController : MonoBehaviour
 		soapForTeethTextureGameObject = new GameObject ();
 		soapForTeethTextureGameObject.name = "Soap For Teeth";
 		SpriteRenderer sprite1 = soapForTeethTextureGameObject.AddComponent<SpriteRenderer> ();
-		sprite1.sprite = Sprite.Create (_soapForBodyTexture, new Rect (0, 0, _soapForBodyTexture.width, _soapForBodyTexture.height), new Vector2 (0.5f, 0.5f));
+		sprite1.sprite = Sprite.Create (_soapForTeethTexture, new Rect (0, 0, _soapForTeethTexture.width, _soapForTeethTexture.height), new Vector2 (0.5f, 0.5f));
 		soapForTeethTextureGameObject.transform.parent = Teeth.transform;
 		soapTexture = sprite1.sprite.texture;
 		soapTexture.name = "soapForTeethTexture";

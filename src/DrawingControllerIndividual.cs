@@ -239,14 +239,14 @@ public class DrawingControllerIndividual : MonoBehaviour
     void SetPercentage(Color col,Color prev)
     {
         PercentageCalculation percentageScript = gameObject.GetComponent<PercentageCalculation>();
-        int cPA = percentageScript.countColorArea;
+        int countColorArea = percentageScript.countColorArea;
         if (col != prev && (DrawingController.instance.currentSelectedTool == DrawingController.Tool.Soap || UIController.instance.currentTaskType == TaskType.Brush))
         {
             // Transparent original pixels are not part of the cleanable area, so they never add
             // progress.
             if (col.a != Color.clear.a)
             {
-                cPA++;
+                countColorArea++;
             }
             
         }
@@ -255,12 +255,12 @@ public class DrawingControllerIndividual : MonoBehaviour
             // Already-transparent pixels are skipped so repeated washing does not count twice.
             if(col != prev && prev.a != 0)
             {
-                cPA++;
+                countColorArea++;
             }
             
         }
         
-        percentageScript.countColorArea = cPA;
+        percentageScript.countColorArea = countColorArea;
         // Integer count cast to float before dividing so the result is not truncated to zero.
         percentageScript.percentage = (float)percentageScript.countColorArea / percentageScript.totalColoredArea * 100;
     }

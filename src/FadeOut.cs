@@ -8,14 +8,14 @@ public class FadeOut : MonoBehaviour
     public bool fadeOut;
     bool fadeIn;
     bool scaleIn;
-    Vector3 startPosition;
-    Vector3 targetPosition;
+    Vector3 startScale;
+    Vector3 targetScale;
     public GameObject cutMark;
 
     void Awake()
     {
         thisRenderer = GetComponent<SpriteRenderer>();
-        targetPosition = new Vector3(2.0f, 2.0f, 1.0f);
+        targetScale = new Vector3(2.0f, 2.0f, 1.0f);
     }
 
     void OnEnable()
@@ -76,11 +76,11 @@ public class FadeOut : MonoBehaviour
         float t = 0.0f;
         if (scaleInOut == "plus")
         {
-            cutMark.transform.localScale = startPosition;
-            while (!V3Equal(cutMark.transform.localScale, targetPosition))
+            cutMark.transform.localScale = startScale;
+            while (!V3Equal(cutMark.transform.localScale, targetScale))
             {
                 t += (-Mathf.Abs(0.5f - t) + 0.5f + 0.05f) * Time.unscaledDeltaTime * 6f;
-                cutMark.transform.localScale = Vector3.Lerp(cutMark.transform.localScale, targetPosition, t);
+                cutMark.transform.localScale = Vector3.Lerp(cutMark.transform.localScale, targetScale, t);
                 yield return 0;
             }
             cutMark.GetComponent<BoxCollider2D>().enabled = true;
@@ -90,11 +90,11 @@ public class FadeOut : MonoBehaviour
 
         else if (scaleInOut == "minus")
         {
-            cutMark.transform.localScale = targetPosition;
-            while (!V3Equal(cutMark.transform.localScale, startPosition))
+            cutMark.transform.localScale = targetScale;
+            while (!V3Equal(cutMark.transform.localScale, startScale))
             {
                 t += (-Mathf.Abs(0.5f - t) + 0.5f + 0.05f) * Time.unscaledDeltaTime * 6f;
-                cutMark.transform.localScale = Vector3.Lerp(cutMark.transform.localScale, startPosition, t);
+                cutMark.transform.localScale = Vector3.Lerp(cutMark.transform.localScale, startScale, t);
                 yield return 0;
             }
 

@@ -5,14 +5,14 @@ using UnityEngine;
 public class ScalingEffect : MonoBehaviour
 {
     SpriteRenderer thisRenderer;
-    Vector3 startPosition;
-    Vector3 targetPosition;
+    Vector3 startScale;
+    Vector3 targetScale;
 
     void Awake()
     {
         thisRenderer = GetComponent<SpriteRenderer>();
-        startPosition = transform.localScale;
-        targetPosition = new Vector3(0.8f, 0.8f, 1.0f);
+        startScale = transform.localScale;
+        targetScale = new Vector3(0.8f, 0.8f, 1.0f);
       
     }
 
@@ -39,11 +39,11 @@ public class ScalingEffect : MonoBehaviour
         float t = 0.0f;
         if (scaleInOut == "plus")
         {
-            transform.localScale = startPosition;
-            while (!V3Equal(transform.localScale, targetPosition))
+            transform.localScale = startScale;
+            while (!V3Equal(transform.localScale, targetScale))
             {
                 t += (-Mathf.Abs(0.5f - t) + 0.5f + 0.05f) * Time.unscaledDeltaTime * 6f;
-                transform.localScale = Vector3.Lerp(transform.localScale, targetPosition, t);
+                transform.localScale = Vector3.Lerp(transform.localScale, targetScale, t);
                 yield return 0;
             }
             StartCoroutine(ScaleInOut("minus"));
@@ -53,11 +53,11 @@ public class ScalingEffect : MonoBehaviour
 
         else if (scaleInOut == "minus")
         {
-            transform.localScale = targetPosition;
-            while (!V3Equal(transform.localScale, startPosition))
+            transform.localScale = targetScale;
+            while (!V3Equal(transform.localScale, startScale))
             {
                 t += (-Mathf.Abs(0.5f - t) + 0.5f + 0.05f) * Time.unscaledDeltaTime * 6f;
-                transform.localScale = Vector3.Lerp(transform.localScale, startPosition, t);
+                transform.localScale = Vector3.Lerp(transform.localScale, startScale, t);
                 yield return 0;
             }
             StartCoroutine(ScaleInOut("plus"));
@@ -75,7 +75,7 @@ public class ScalingEffect : MonoBehaviour
     public void StopScaling()
     {
         StopAllCoroutines();
-        transform.localScale = startPosition;
+        transform.localScale = startScale;
     }
 
 }

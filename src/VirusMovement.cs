@@ -147,9 +147,9 @@ public class VirusMovement : MonoBehaviour
         // angle.
         Vector3 next = transform.position - nextPos;
 
-        Vector3 back = transform.forward;
+        Vector3 forward = transform.forward;
 
-        float angle = GetAngleOfLineBetweenTwoPoints(next, back);
+        float angle = GetAngleOfLineBetweenTwoPoints(next, forward);
         return angle;
     }
 
